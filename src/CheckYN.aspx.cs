@@ -1,0 +1,44 @@
+using System;
+using System.Data;
+using System.Collections;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using MicroERP.dal;
+
+namespace MicroERP
+{
+    public partial class CheckYN : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["Operator"] == null)
+            {
+                Response.Write("<script>alert('您未登录或会话期超时，请重新登录');window.parent.location='Login.aspx';</script>");
+                return;
+            }
+
+            if (!Page.IsPostBack)
+            {
+                DataRow dr = dal.CheckYN.GetBillInfo(int.Parse(Request.QueryString["ID"]));
+                lblBillCode.Text = dr["BillCode"].ToString();
+                lblZY.Text = dr["ZhaiYao"].ToString();
+                lblDate.Text = ((DateTime)dr["CreateDate"]).ToShortDateString();
+                lblCreate.Text = dr["CreateEmployee"].ToString();
+                lblEmployee.Text = dr["EmployeeName"].ToString();
+                lblPrice.Text = dr["Price"].ToString();
+                gv.DataSource = dal.CheckYN.GetBillDetail(int.Parse(Request.QueryString["ID"]));
+                gv.DataBind();
+            }
+        }
+
+        protected void Button1_Click(object sender, EventArgs e)
+        {
+            dal.CheckYN.CheckBill(int.Parse(Request.QueryString["ID"]), (string)((Hashtable)Session["Operator"])["UserName"]);
+            Response.Write("<script>alert('单据审批成功');window.returnValue='refresh';window.close();</script>");
+        }
+    }
+}

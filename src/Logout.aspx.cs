@@ -1,0 +1,24 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+namespace MicroERP
+{
+	/// <summary>
+	/// Logout 的摘要说明。
+	/// </summary>
+	public class Logout : System.Web.UI.Page
+	{
+		protected System.Web.UI.HtmlControls.HtmlForm form1;
+
+		protected void Page_Load(object sender, System.EventArgs e)
+		{
+			Session["Operator"]=null;
+			Response.Write("<script>alert('您已退出登录状态');window.parent.location='Login.aspx';</script>");
+		}
+	}
+}

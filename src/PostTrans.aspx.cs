@@ -1,0 +1,56 @@
+using System;
+using System.Collections;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using MicroERP.Common;
+
+namespace MicroERP
+{
+    public class PostTrans : System.Web.UI.Page
+    {
+        protected HtmlForm form1;
+        protected Label lblUserName;
+        protected Label lblLocation;
+        protected TextBox tbTitle;
+        protected RequiredFieldValidator RequiredFieldValidator2;
+        protected TextBox tbPostTime;
+        protected RequiredFieldValidator RequiredFieldValidator1;
+        protected RangeValidator RangeValidator1;
+        protected ImageButton ImageButton1;
+        protected TextBox tbContent;
+        protected Button btnSave;
+        protected Button btnCancel;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["Operator"] == null)
+            {
+                Response.Write("<script>alert('您未登录或会话期超时，请重新登录');window.parent.location='Login.aspx';</script>");
+                return;
+            }
+
+            if (!this.IsPostBack)
+            {
+                //在首次运行页面时，要做的事情
+                lblUserName.Text = (string)((Hashtable)Session["Operator"])["UserName"];
+                lblLocation.Text = "撰写新的待办事务";
+            }
+        }
+
+        protected void btnCancel_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("Main.aspx");
+        }
+
+        protected void btnSave_Click(object sender, EventArgs e)
+        {
+            int UserID = int.Parse(((Hashtable)Session["Operator"])["ID"].ToString());
+            dal.News.PostNewTrans(UserID, tbTitle.Text, tbContent.Text, tbPostTime.Text);
+            Response.Write("<script>alert('新的待办事务撰写成功');window.location='Main.aspx';</script>");
+        }
+    }
+}

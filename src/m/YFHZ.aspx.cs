@@ -1,0 +1,28 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using MicroERP.Common;
+
+namespace MicroERP.m
+{
+    public class YFHZ : System.Web.UI.Page
+    {
+        public string ItemList;
+        protected HtmlForm form1;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            DataTable dt = dal.YingS.GetYingFu();
+            foreach (DataRow dr in dt.Rows)
+            {
+                this.ItemList = this.ItemList + "<span style='font-size: 9pt'>" + dr["CompanyName"].ToString() + "&nbsp;" +
+                    dr["YFYE"].ToString() + "</span><br />";
+            }  
+        }
+    }
+}
