@@ -41,8 +41,8 @@ namespace MicroERP
 
         private void BindData()
         {
-            pager.RecordCount = YingS.GetWatersCount(tbBegDate.Text, tbEndDate.Text);
-            gv.DataSource = YingS.GetWaters(tbBegDate.Text, tbEndDate.Text, pager.PageSize, pager.StartRecordIndex - 1);
+            pager.RecordCount = dal.YingS.GetWatersCount(tbBegDate.Text, tbEndDate.Text);
+            gv.DataSource = dal.YingS.GetWaters(tbBegDate.Text, tbEndDate.Text, pager.PageSize, pager.StartRecordIndex - 1);
             gv.DataBind();
         }
 

@@ -87,7 +87,7 @@ namespace MicroERP
             // its page position from the total.
             this.pager.RecordCount = intCount;
 
-            DataSet ds = dal.YingS.GetYingShou(this.tbBegDate.Text, this.tbEndDate.Text,
+            DataTable ds = dal.YingS.GetYingShou(this.tbBegDate.Text, this.tbEndDate.Text,
                 this.pager.PageSize, this.pager.StartRecordIndex - 1);
             this.gv.DataSource = ds;
             this.gv.DataBind();
