@@ -1,0 +1,38 @@
+-- MicroERP database schema (SQL Server): the tables and columns that src/dal reads and writes.
+CREATE TABLE tbUserGroup (ID int IDENTITY(1,1) PRIMARY KEY, GroupName nvarchar(50) NOT NULL);
+CREATE TABLE tbUser (ID int IDENTITY(1,1) PRIMARY KEY, LoginName nvarchar(20) NOT NULL, LoginPassword nvarchar(20) NOT NULL, TrueName nvarchar(20) NOT NULL, GroupID int NOT NULL);
+CREATE TABLE tbUserGroupAccess (ID int IDENTITY(1,1) PRIMARY KEY, GroupID int NOT NULL, AccessID int NOT NULL, IsAccess int NOT NULL DEFAULT 0);
+CREATE TABLE tbNews (ID int IDENTITY(1,1) PRIMARY KEY, UserID int NOT NULL, Title nvarchar(100) NOT NULL, Content ntext, CreateDate datetime NOT NULL);
+CREATE TABLE tbMyTranscation (ID int IDENTITY(1,1) PRIMARY KEY, UserID int NOT NULL, Title nvarchar(100) NOT NULL, OptDate datetime NOT NULL, Content ntext, OptTag nvarchar(20) NOT NULL DEFAULT '未办理', CreateDate datetime NOT NULL);
+CREATE TABLE tbEmployee (ID int IDENTITY(1,1) PRIMARY KEY, EmployeeName nvarchar(20) NOT NULL);
+CREATE TABLE tbDepartment (ID int IDENTITY(1,1) PRIMARY KEY, TypeName nvarchar(50) NOT NULL);
+CREATE TABLE tbBaoXiao (ID int IDENTITY(1,1) PRIMARY KEY, BillCode nvarchar(20) NOT NULL, ZhaiYao nvarchar(200), EmployeeID int NOT NULL, Price money NOT NULL DEFAULT 0, Checker nvarchar(10) NOT NULL DEFAULT '', CreateEmployee nvarchar(20), CreateDate datetime NOT NULL);
+CREATE TABLE tbYuSuan (ID int IDENTITY(1,1) PRIMARY KEY, BillCode nvarchar(20) NOT NULL, ZhaiYao nvarchar(200), EmployeeID int NOT NULL, Price money NOT NULL DEFAULT 0, Checker nvarchar(10) NOT NULL DEFAULT '', CreateEmployee nvarchar(20), CreateDate datetime NOT NULL);
+CREATE TABLE tbYuSuanDetail (ID int IDENTITY(1,1) PRIMARY KEY, BillID int NOT NULL, YNItem nvarchar(100) NOT NULL, YNPrice money NOT NULL DEFAULT 0);
+CREATE TABLE tbGoods (ID int IDENTITY(1,1) PRIMARY KEY, Code nvarchar(20) NOT NULL, GoodsName nvarchar(50) NOT NULL, Standard nvarchar(50), Unit nvarchar(10), CostUnitPrice money NOT NULL DEFAULT 0, UpQty int NOT NULL DEFAULT 0, DownQty int NOT NULL DEFAULT 0);
+CREATE TABLE tbDepot (ID int IDENTITY(1,1) PRIMARY KEY, DepotName nvarchar(50) NOT NULL);
+CREATE TABLE tbGoodsQuantity (ID int IDENTITY(1,1) PRIMARY KEY, DepotID int NOT NULL, GoodsID int NOT NULL, Quantity int NOT NULL DEFAULT 0);
+CREATE TABLE tbDepotInOutAccount (ID int IDENTITY(1,1) PRIMARY KEY, DepotID int NOT NULL, GoodsID int NOT NULL, BillTypeID int NOT NULL, BillCode nvarchar(20), Description nvarchar(100), PreviousQuantity int NOT NULL DEFAULT 0, InQuantity int NOT NULL DEFAULT 0, OutQuantity int NOT NULL DEFAULT 0, LastQuantity int NOT NULL DEFAULT 0, OutUnitPrice money NOT NULL DEFAULT 0, CreateDate datetime NOT NULL);
+CREATE TABLE tbBillCGSQ (ID int IDENTITY(1,1) PRIMARY KEY, BillCode nvarchar(20) NOT NULL, EmployeeID int NOT NULL, Remark nvarchar(200), TotalPrice money NOT NULL DEFAULT 0, PiZhunEmployee nvarchar(10) NOT NULL DEFAULT '', CreateEmployee nvarchar(20), CreateDate datetime NOT NULL);
+CREATE TABLE tbBillCGSQDetail (ID int IDENTITY(1,1) PRIMARY KEY, BillID int NOT NULL, GoodsID int NOT NULL, UnitPrice money NOT NULL DEFAULT 0, DQQuantity int NOT NULL DEFAULT 0, SQQuantity int NOT NULL DEFAULT 0, PFQuantity int NOT NULL DEFAULT 0, Price money NOT NULL DEFAULT 0);
+CREATE TABLE tbCustomer (ID int IDENTITY(1,1) PRIMARY KEY, CompanyName nvarchar(100) NOT NULL, YSYE money NOT NULL DEFAULT 0);
+CREATE TABLE tbCustomerAccount (ID int IDENTITY(1,1) PRIMARY KEY, CustomerID int NOT NULL, EmployeeID int NOT NULL, BillCode nvarchar(20), Description nvarchar(100), PreviousPrice money NOT NULL DEFAULT 0, InPrice money NOT NULL DEFAULT 0, OutPrice money NOT NULL DEFAULT 0, LastPrice money NOT NULL DEFAULT 0, CreateDate datetime NOT NULL);
+CREATE TABLE tbSupplier (ID int IDENTITY(1,1) PRIMARY KEY, CompanyName nvarchar(100) NOT NULL, YFYE money NOT NULL DEFAULT 0);
+CREATE TABLE tbSupplierAccount (ID int IDENTITY(1,1) PRIMARY KEY, SupplierID int NOT NULL, EmployeeID int NOT NULL, BillCode nvarchar(20), Description nvarchar(100), PreviousPrice money NOT NULL DEFAULT 0, InPrice money NOT NULL DEFAULT 0, OutPrice money NOT NULL DEFAULT 0, LastPrice money NOT NULL DEFAULT 0, CreateDate datetime NOT NULL);
+CREATE TABLE tbBankAccount (ID int IDENTITY(1,1) PRIMARY KEY, AccountName nvarchar(50) NOT NULL, YuE money NOT NULL DEFAULT 0, IsDeleted bit NOT NULL DEFAULT 0);
+CREATE TABLE tbBankInOutAccount (ID int IDENTITY(1,1) PRIMARY KEY, BankAccountID int NOT NULL, EmployeeID int NOT NULL, BillCode nvarchar(20), Description nvarchar(100), PreviousPrice money NOT NULL DEFAULT 0, InPrice money NOT NULL DEFAULT 0, OutPrice money NOT NULL DEFAULT 0, LastPrice money NOT NULL DEFAULT 0, CreateDate datetime NOT NULL);
+CREATE TABLE tbBillCGSHDetail (ID int IDENTITY(1,1) PRIMARY KEY, Price money NOT NULL DEFAULT 0, CreateDate datetime NOT NULL);
+CREATE TABLE tbBillCGTHDetail (ID int IDENTITY(1,1) PRIMARY KEY, Price money NOT NULL DEFAULT 0, CreateDate datetime NOT NULL);
+CREATE TABLE tbBillXSFHDetail (ID int IDENTITY(1,1) PRIMARY KEY, Price money NOT NULL DEFAULT 0, CreateDate datetime NOT NULL);
+CREATE TABLE tbBillXSTHDetail (ID int IDENTITY(1,1) PRIMARY KEY, Price money NOT NULL DEFAULT 0, CreateDate datetime NOT NULL);
+CREATE TABLE tbShouKuan (ID int IDENTITY(1,1) PRIMARY KEY, Price money NOT NULL DEFAULT 0, CreateDate datetime NOT NULL);
+CREATE TABLE tbFuKuan (ID int IDENTITY(1,1) PRIMARY KEY, Price money NOT NULL DEFAULT 0, CreateDate datetime NOT NULL);
+CREATE TABLE tbZCCard (ID int IDENTITY(1,1) PRIMARY KEY, JingValue money NOT NULL DEFAULT 0, IsRemoved bit NOT NULL DEFAULT 0);
+CREATE TABLE tbBillSCDD (ID int IDENTITY(1,1) PRIMARY KEY, BillCode nvarchar(20) NOT NULL, ZhiXingType nvarchar(20), CustomerID int NOT NULL, JHDate datetime, CreateDate datetime NOT NULL);
+CREATE TABLE tbBillSCDDDetail (ID int IDENTITY(1,1) PRIMARY KEY, BillID int NOT NULL, GoodsID int NOT NULL, Quantity int NOT NULL DEFAULT 0, ExecuteStatus nvarchar(20));
+CREATE TABLE tbBillSCRW (ID int IDENTITY(1,1) PRIMARY KEY, BillCode nvarchar(20) NOT NULL, GoodsID int NOT NULL, Quantity int NOT NULL DEFAULT 0, DepartMentID int NOT NULL, EmployeeID int NOT NULL, JinDu nvarchar(20), KGDate datetime, YJWGDate datetime, SJWGDate datetime, CreateDate datetime NOT NULL);
+CREATE TABLE tbCRMContact (ID int IDENTITY(1,1) PRIMARY KEY, PName nvarchar(20) NOT NULL);
+CREATE TABLE tbCRMChance (ID int IDENTITY(1,1) PRIMARY KEY, BillCode nvarchar(20) NOT NULL, ChanceDesc nvarchar(200), FollowDays int NOT NULL DEFAULT 0, Mabylu nvarchar(20), Price money NOT NULL DEFAULT 0, SaleStep nvarchar(20), ChanceFrom nvarchar(20), CustomerID int, ContactID int, CreateEmployee nvarchar(20), CreateDate datetime NOT NULL);
+
+INSERT INTO tbUserGroup (GroupName) VALUES (N'管理员组');
+INSERT INTO tbUser (LoginName, LoginPassword, TrueName, GroupID) VALUES (N'admin', N'admin', N'系统管理员', 1);
