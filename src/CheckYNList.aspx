@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="MicroERP.CheckYNList" %>
 <html>
-<head><title>预算单审批</title></head>
+<head><title>预算单审批</title><script type="text/javascript" src="/stubs/showModalDialog.js"></script></head>
 <body style="font-size: 9pt">
 <form id="form1" runat="server">
 <p>当前用户：<asp:Label ID="lblUserName" runat="server" /> 当前位置：<asp:Label ID="lblLocation" runat="server" /></p>
