@@ -32,7 +32,6 @@ static class Program
             try
             {
                 using var db = Open();
-                Execute(db, "PRAGMA journal_mode=WAL");
                 Execute(db, RewriteSchema(File.ReadAllText(args[1])));
             }
             catch (Exception e)

@@ -15,7 +15,7 @@ enum Kind { Int, BigInt, Bit, Money, Decimal, DateTime, Float, Text }
 sealed class ResultSet
 {
     static readonly CultureInfo Invariant = CultureInfo.InvariantCulture;
-    static readonly DateTime Base = new(1900, 1, 1);
+    internal static readonly DateTime Base = new(1900, 1, 1); // day 0 of TDS datetime
     static readonly Dictionary<string, string> DeclaredTypes = new(); // "table.column" → type as declared; used under Program.Gate
 
     public readonly List<object[]> Rows = new();

@@ -299,7 +299,6 @@ sealed class TdsWriter : BinaryWriter
 // Reads RPC parameters: TYPE_INFO followed by the value, as SQLite values (long, double, string, byte[] or null).
 sealed class TdsReader
 {
-    static readonly DateTime Base = new(1900, 1, 1);
     readonly byte[] data;
     int pos;
 
@@ -388,8 +387,8 @@ sealed class TdsReader
             case 0x3A: case 0x3D: case 0x6F:
                 // Datetimes are stored as text in this format.
                 var time = d.Length == 4
-                    ? Base.AddDays(BitConverter.ToUInt16(d, 0)).AddMinutes(BitConverter.ToUInt16(d, 2))
-                    : Base.AddDays(BitConverter.ToInt32(d, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, 4) * 10 / 3.0));
+                    ? ResultSet.Base.AddDays(BitConverter.ToUInt16(d, 0)).AddMinutes(BitConverter.ToUInt16(d, 2))
+                    : ResultSet.Base.AddDays(BitConverter.ToInt32(d, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, 4) * 10 / 3.0));
                 return time.ToString("yyyy-MM-dd HH:mm:ss");
             case 0x6A: case 0x6C:
                 var magnitude = new BigInteger(d.AsSpan(1), isUnsigned: true);
