@@ -25,8 +25,7 @@ namespace MicroERP.Tests
             b.PostBack("pager", "2");
             Assert.Equal(new[] { kind + "-002", kind + "-001" }, b.Rows("gv").Select(r => r[0]));
 
-            var last = DateTime.Now.AddDays(1 - DateTime.Now.Day).AddMonths(-1);
-            b.Post(("tbBegDate", last.ToString("yyyy-M-d")), ("tbEndDate", last.AddMonths(1).AddDays(-1).ToString("yyyy-M-d")), ("btnQuery", "查询"));
+            b.QueryLastMonth();
             Assert.Equal(new[] { kind + "-L01" }, b.Rows("gv").Select(r => r[0]));
 
             b.Get("Check" + kind + ".aspx?ID=12");

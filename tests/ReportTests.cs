@@ -62,8 +62,7 @@ namespace MicroERP.Tests
             Assert.Contains(inRange, codes);
             Assert.DoesNotContain(lastMonth, codes);
 
-            var last = DateTime.Now.AddDays(1 - DateTime.Now.Day).AddMonths(-1);
-            b.Post(("tbBegDate", last.ToString("yyyy-M-d")), ("tbEndDate", last.AddMonths(1).AddDays(-1).ToString("yyyy-M-d")), ("btnQuery", "查询"));
+            b.QueryLastMonth();
             Assert.Equal(new[] { lastMonth }, b.Rows("gv").Select(r => r[column]).Distinct());
         }
 

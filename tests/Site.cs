@@ -116,6 +116,13 @@ namespace MicroERP.Tests
             return Post(("__EVENTTARGET", target), ("__EVENTARGUMENT", argument));
         }
 
+        /// <summary>Posts the page's 查询 with tbBegDate and tbEndDate spanning the whole of last month.</summary>
+        public string QueryLastMonth()
+        {
+            var last = DateTime.Now.AddDays(1 - DateTime.Now.Day).AddMonths(-1);
+            return Post(("tbBegDate", last.ToString("yyyy-M-d")), ("tbEndDate", last.AddMonths(1).AddDays(-1).ToString("yyyy-M-d")), ("btnQuery", "查询"));
+        }
+
         public void Login(string name, string password)
         {
             Get("/Login.aspx");
@@ -135,7 +142,7 @@ namespace MicroERP.Tests
         {
             var m = Regex.Match(Html, "<(\\w+)[^>]* id=\"" + id + "\"[^>]*>(.*?)</\\1>", RegexOptions.Singleline);
             Assert.True(m.Success, id + " not found in " + Url);
-            return WebUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, "<[^>]*>", "")).Trim();
+            return Strip(m.Groups[2].Value);
         }
 
         /// <summary>The rows of the table with this id, each as its cells' texts.</summary>
@@ -144,8 +151,13 @@ namespace MicroERP.Tests
             var table = Regex.Match(Html, "<table[^>]* id=\"" + id + "\".*?</table>", RegexOptions.Singleline).Value;
             return Regex.Matches(table, "<tr.*?</tr>", RegexOptions.Singleline).Skip(1)
                 .Select(r => Regex.Matches(r.Value, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline)
-                    .Select(c => WebUtility.HtmlDecode(Regex.Replace(c.Groups[1].Value, "<[^>]*>", "")).Trim()).ToArray())
+                    .Select(c => Strip(c.Groups[1].Value)).ToArray())
                 .ToList();
+        }
+
+        static string Strip(string html)
+        {
+            return WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", "")).Trim();
         }
 
         string Load(HttpResponseMessage response)
