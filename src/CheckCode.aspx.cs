@@ -8,14 +8,14 @@ using System.Web.UI;
 namespace MicroERP
 {
 	/// <summary>
-	/// CheckCode 的摘要说明：登录页的验证码图片，验证码写入 Cookie "CheckCode"。
+	/// CheckCode 的摘要说明：登录页的验证码图片，验证码写入 Session "CheckCode"。
 	/// </summary>
 	public class CheckCode : System.Web.UI.Page
 	{
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
 			string code=MicroERP.Common.Function.GetMixPwd(4);
-			Response.Cookies.Add(new HttpCookie("CheckCode",code));
+			Session["CheckCode"]=code;
 
 			using(Bitmap image=new Bitmap(64,24))
 			using(Graphics g=Graphics.FromImage(image))

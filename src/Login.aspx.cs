@@ -31,10 +31,11 @@ namespace MicroERP
 			Session["Operator"]=null;
 		}
 
-		private static string Code = string.Empty;
+		private string Code = string.Empty;
 		protected void btnLogin_Click(object sender, System.EventArgs e)
 		{
-			Code=Request.Cookies["CheckCode"].Value;
+			Code=(string)Session["CheckCode"];
+			Session["CheckCode"]=null;			//每个验证码只用一次
 
 			if(Code==tbCode.Text.ToUpper())
 			{

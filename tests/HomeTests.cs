@@ -51,10 +51,19 @@ namespace MicroERP.Tests
             var code = b.Code();
             b.Post(("tbLoginName", "admin"), ("tbPassword", "admin"), ("tbCode", code == "0000" ? "1111" : "0000"), ("btnLogin", "登录"));
             Assert.Contains("alert('验证码输入错误')", b.Html);
-            b.Post(("tbLoginName", "admin"), ("tbPassword", "wrong"), ("tbCode", b.Code().ToLower()), ("btnLogin", "登录"));
+            b.Login("admin", "wrong");
             Assert.Contains("alert('用户名不存在或密码错误！')", b.Html);
+            // The code on the form was taken once: posting it again with the right password is refused.
+            b.Post(("tbPassword", "admin"), ("btnLogin", "登录"));
+            Assert.Contains("alert('验证码输入错误')", b.Html);
             b.Get("Main.aspx");
             Assert.Contains("alert('您未登录或会话期超时，请重新登录');window.parent.location='Login.aspx'", b.Html);
+
+            // A code the browser makes up in the cookie, with no image loaded, is no code.
+            b.Get("/Login.aspx");
+            b.Cookies.Add(b.Url, new System.Net.Cookie("CheckCode", "ABCD"));
+            b.Post(("tbLoginName", "admin"), ("tbPassword", "admin"), ("tbCode", "ABCD"), ("btnLogin", "登录"));
+            Assert.Contains("alert('验证码输入错误')", b.Html);
         }
 
         [Fact]

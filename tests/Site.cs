@@ -77,14 +77,14 @@ namespace MicroERP.Tests
     /// <summary>Drives the site as a browser does: cookies, redirects and posting back the page's form.</summary>
     public class Browser
     {
-        readonly CookieContainer cookies = new CookieContainer();
+        public readonly CookieContainer Cookies = new CookieContainer();
         readonly HttpClient http;
         public string Html = "";
         public Uri Url = new Uri("http://127.0.0.1:8080/");
 
         public Browser()
         {
-            http = new HttpClient(new HttpClientHandler { CookieContainer = cookies });
+            http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies });
         }
 
         public string Get(string path)
@@ -123,18 +123,30 @@ namespace MicroERP.Tests
             return Post(("tbBegDate", last.ToString("yyyy-M-d")), ("tbEndDate", last.AddMonths(1).AddDays(-1).ToString("yyyy-M-d")), ("btnQuery", "查询"));
         }
 
+        /// <summary>Logs in as a person does: reads the code off the image and types it (in lower case), with a new image while the code is refused.</summary>
         public void Login(string name, string password)
         {
             Get("/Login.aspx");
-            Post(("tbLoginName", name), ("tbPassword", password), ("tbCode", Code()), ("btnLogin", "登录"));
+            for (int i = 0; i < 20; i++)
+            {
+                Post(("tbLoginName", name), ("tbPassword", password), ("tbCode", Code().ToLower()), ("btnLogin", "登录"));
+                if (!Html.Contains("alert('验证码输入错误')"))
+                    return;
+            }
         }
 
-        /// <summary>Loads the verification code image, as the login page does, and reads the code it leaves in the cookie.</summary>
+        /// <summary>Loads the verification code image, as the login page does, and reads it with tesseract (OCR; it is right about three times in four).</summary>
         public string Code()
         {
             var image = http.GetAsync(new Uri(Url, "/CheckCode.aspx")).Result;
             Assert.Equal("image/gif", image.Content.Headers.ContentType.MediaType);
-            return cookies.GetCookies(Url)["CheckCode"].Value;
+            var file = Path.GetTempFileName();
+            File.WriteAllBytes(file, image.Content.ReadAsByteArrayAsync().Result);
+            var ocr = Process.Start(new ProcessStartInfo("tesseract", new[] { file, "stdout", "--psm", "7", "-c", "tessedit_char_whitelist=0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ" }) { RedirectStandardOutput = true, RedirectStandardError = true });
+            var text = ocr.StandardOutput.ReadToEnd();
+            ocr.WaitForExit();
+            File.Delete(file);
+            return Regex.Replace(text, "\\s", "");
         }
 
         /// <summary>The text of the element with this id, tags stripped.</summary>
