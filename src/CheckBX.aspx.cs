@@ -19,7 +19,15 @@ namespace MicroERP
             if (Session["Operator"] == null)
             {
                 Response.Write("<script>alert('您未登录或会话期超时，请重新登录');window.parent.location='Login.aspx';</script>");
-                return;
+                Response.End();
+            }
+
+            int GroupID = int.Parse(((Hashtable)Session["Operator"])["GroupID"].ToString());
+            string GroupName = ((Hashtable)Session["Operator"])["GroupName"].ToString();
+            if (!dal.User.CheckAccess(GroupName, GroupID, 118))
+            {
+                Response.Write("<script>alert('当前用户无报销单查看权限');window.location='Main.aspx';</script>");
+                Response.End();
             }
 
             if (!Page.IsPostBack)

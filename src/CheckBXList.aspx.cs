@@ -20,7 +20,7 @@ namespace MicroERP
             if (Session["Operator"] == null)
             {
                 Response.Write("<script>alert('您未登录或会话期超时，请重新登录');window.parent.location='Login.aspx';</script>");
-                return;
+                Response.End();
             }
 
             int GroupID = int.Parse(((Hashtable)Session["Operator"])["GroupID"].ToString());
@@ -28,7 +28,7 @@ namespace MicroERP
             if (!dal.User.CheckAccess(GroupName, GroupID, 118))
             {
                 Response.Write("<script>alert('当前用户无报销单查看权限');window.location='Main.aspx';</script>");
-                return;
+                Response.End();
             }
 
             if (!Page.IsPostBack)

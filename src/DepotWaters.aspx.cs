@@ -35,7 +35,7 @@ namespace MicroERP
 			if(Session["Operator"]==null)
 			{
 				Response.Write("<script>alert('您未登录或会话期超时，请重新登录');window.parent.location='Login.aspx';</script>");
-				return;
+				Response.End();
 			}			
 		
 			int optGroupID=int.Parse(((System.Collections.Hashtable)Session["Operator"])["GroupID"].ToString());
@@ -44,7 +44,7 @@ namespace MicroERP
 			if(!MicroERP.dal.User.CheckAccess(optGroupName,optGroupID,68))
 			{
 				Response.Write("<script>alert('当前用户无库存报表查看权限');window.location='Main.aspx';</script>");
-				return;
+				Response.End();
 			}
 
 			if(!this.Page.IsPostBack)

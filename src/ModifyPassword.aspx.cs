@@ -30,7 +30,7 @@ namespace MicroERP
 			if(Session["Operator"]==null)
 			{
 				Response.Write("<script>alert('您未登录或会话期超时，请重新登录');window.parent.location='Login.aspx';</script>");
-				return;
+				Response.End();
 			}
 
 			if(!this.Page.IsPostBack)

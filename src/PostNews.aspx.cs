@@ -26,14 +26,14 @@ namespace MicroERP
             if (Session["Operator"] == null)
             {
                 Response.Write("<script>alert('您未登录或会话期超时，请重新登录');window.parent.location='Login.aspx';</script>");
-                return;
+                Response.End();
             }
 
             string GroupName = ((Hashtable)Session["Operator"])["GroupName"].ToString();
             if (GroupName != "管理员组")
             {
                 Response.Write("<script>alert('只有管理员身份的用户才能发布公告');window.location='Main.aspx';</script>");
-                return;
+                Response.End();
             }
 
             if (!this.IsPostBack)

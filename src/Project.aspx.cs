@@ -33,7 +33,7 @@ namespace MicroERP
             if (Session["Operator"] == null)
             {
                 Response.Write("<script>alert('您未登录或会话期超时，请重新登录');window.parent.location='Login.aspx';</script>");
-                return;
+                Response.End();
             }
 
             int GroupID = int.Parse(((Hashtable)Session["Operator"])["GroupID"].ToString());
@@ -41,7 +41,7 @@ namespace MicroERP
             if (!MicroERP.dal.User.CheckAccess(GroupName, GroupID, 123))
             {
                 Response.Write("<script>alert('当前用户无商业项目机会查看权限');window.location='Main.aspx';</script>");
-                return;
+                Response.End();
             }
 
             if (!this.IsPostBack)

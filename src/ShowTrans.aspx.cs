@@ -26,7 +26,14 @@ namespace MicroERP
             if (Session["Operator"] == null)
             {
                 Response.Write("<script>alert('您未登录或会话期超时，请重新登录');window.parent.location='Login.aspx';</script>");
-                return;
+                Response.End();
+            }
+
+            DataRow dr = MicroERP.dal.News.GetTrans(int.Parse(Request.QueryString["ID"]));
+            if (dr["UserID"].ToString() != ((Hashtable)Session["Operator"])["ID"].ToString())
+            {
+                Response.Write("<script>alert('当前用户无权查看此待办事项');window.location='Main.aspx';</script>");
+                Response.End();
             }
 
             if (!this.IsPostBack)
@@ -35,7 +42,6 @@ namespace MicroERP
                 lblUserName.Text = (string)((Hashtable)Session["Operator"])["UserName"];
                 lblLocation.Text = "查看待办事项";
 
-                DataRow dr = MicroERP.dal.News.GetTrans(int.Parse(Request.QueryString["ID"]));
                 lblTitle.Text = dr["Title"].ToString();
                 lblOptTime.Text = ((DateTime)dr["OptDate"]).ToShortDateString();
                 lblTime.Text = ((DateTime)dr["CreateDate"]).ToShortDateString();

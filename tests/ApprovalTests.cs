@@ -55,16 +55,25 @@ namespace MicroERP.Tests
         }
 
         [Theory]
-        [InlineData("BX", "alert('当前用户无报销单查看权限');window.location='Main.aspx';")]
-        [InlineData("CG", "alert('当前用户无采购申请单查看权限');window.location='Main.aspx';")]
-        [InlineData("YN", "alert('当前用户无预算单查看权限');window.location='Main.aspx';")]
-        public void List_is_refused_without_the_access(string kind, string alert)
+        [InlineData("BX", "alert('当前用户无报销单查看权限');window.location='Main.aspx';", "tbBaoXiao", "Checker")]
+        [InlineData("CG", "alert('当前用户无采购申请单查看权限');window.location='Main.aspx';", "tbBillCGSQ", "PiZhunEmployee")]
+        [InlineData("YN", "alert('当前用户无预算单查看权限');window.location='Main.aspx';", "tbYuSuan", "Checker")]
+        public void List_and_bill_are_refused_without_the_access(string kind, string alert, string table, string checker)
         {
             var b = new Browser();
             b.Login("zhang", "123");
             b.Get("Check" + kind + "List.aspx");
             Assert.Contains(alert, b.Html);
             Assert.DoesNotContain(kind + "-012", b.Html);
+            b.QueryLastMonth();
+            Assert.Contains(alert, b.Html);
+            Assert.DoesNotContain(kind + "-L01", b.Html);
+
+            b.Get("Check" + kind + ".aspx?ID=12");
+            Assert.Contains(alert, b.Html);
+            Assert.DoesNotContain(kind + "-012", b.Html);
+            b.Post(("Button1", "审批通过"));
+            Assert.Equal("", site.Sql("select " + checker + " from " + table + " where ID=12"));
         }
 
         [Fact]

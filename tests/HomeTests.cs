@@ -102,6 +102,9 @@ namespace MicroERP.Tests
             b.Login("zhang", "123");
             b.Get("PostNews.aspx");
             Assert.Contains("alert('只有管理员身份的用户才能发布公告')", b.Html);
+            b.Post(("tbTitle", "越权公告"), ("tbContent", "越权"), ("btnSave", "发布"));
+            Assert.Contains("alert('只有管理员身份的用户才能发布公告')", b.Html);
+            Assert.Null(site.Sql("select ID from tbNews where Title='越权公告'"));
         }
 
         [Fact]
@@ -125,6 +128,44 @@ namespace MicroERP.Tests
             Assert.Contains("alert('办理状态已更改')", b.Html);
             b.Get("Main.aspx");
             Assert.DoesNotContain("联系供应商", b.Html);
+        }
+
+        [Fact]
+        public void ShowTrans_is_refused_for_another_users_todo()
+        {
+            var admin = new Browser();
+            admin.Login("admin", "admin");
+            admin.Get("ShowTrans.aspx?ID=1");
+            var b = new Browser();
+            b.Login("zhang", "123");
+            b.Get("ShowTrans.aspx?ID=1");
+            Assert.Contains("alert('当前用户无权查看此待办事项');window.location='Main.aspx';", b.Html);
+            Assert.DoesNotContain("拜访客户", b.Html);
+            (b.Html, b.Url) = (admin.Html, admin.Url);
+            b.Post(("ddlTag", "已办理"), ("__EVENTTARGET", "ddlTag"));
+            Assert.Equal("未办理", site.Sql("select OptTag from tbMyTranscation where ID=1"));
+        }
+
+        [Theory]
+        [InlineData("ModifyPassword.aspx", "Button1", "保存")]
+        [InlineData("PostNews.aspx", "btnSave", "发布")]
+        [InlineData("PostTrans.aspx", "btnSave", "保存")]
+        [InlineData("ShowTrans.aspx?ID=1", "ddlTag", "已办理")]
+        [InlineData("CheckBX.aspx?ID=12", "Button1", "审批通过")]
+        [InlineData("CheckCG.aspx?ID=12", "Button1", "审批通过")]
+        [InlineData("CheckYN.aspx?ID=12", "Button1", "审批通过")]
+        public void Posting_a_form_after_the_session_ended_asks_to_log_in_again(string page, string field, string value)
+        {
+            var b = new Browser();
+            b.Login("admin", "admin");
+            b.Get(page);
+            var (form, url) = (b.Html, b.Url);
+            b.Get("Logout.aspx");
+            (b.Html, b.Url) = (form, url);
+            b.Post((field, value), ("__EVENTTARGET", field));
+            Assert.Contains("alert('您未登录或会话期超时，请重新登录')", b.Html);
+            Assert.DoesNotContain("<form", b.Html);
+            Assert.Equal("未办理", site.Sql("select OptTag from tbMyTranscation where ID=1"));
         }
 
         [Fact]

@@ -81,6 +81,11 @@ namespace MicroERP.Tests
         [InlineData("YingS", "当前用户无查看应收应付报表权限")]
         [InlineData("SCDD", "当前用户无生产报表查看权限")]
         [InlineData("Project", "当前用户无商业项目机会查看权限")]
+        [InlineData("SCJH", "当前用户无生产报表查看权限")]
+        [InlineData("YingF", "当前用户无查看应收应付报表权限")]
+        [InlineData("BankWaters", "当前用户无现金银行明细账查看权限")]
+        [InlineData("DepotWaters", "当前用户无库存报表查看权限")]
+        [InlineData("MonthReport", "当前用户无查看财务报表权限")]
         public void Report_is_refused_without_the_access(string page, string alert)
         {
             var b = new Browser();
@@ -88,6 +93,10 @@ namespace MicroERP.Tests
             b.Get(page + ".aspx");
             Assert.Contains("alert('" + alert + "');window.location='Main.aspx';", b.Html);
             Assert.DoesNotContain("id=\"gv\"", b.Html);
+            b.QueryLastMonth();
+            Assert.Contains("alert('" + alert + "');window.location='Main.aspx';", b.Html);
+            Assert.DoesNotContain("id=\"gv\"", b.Html);
+            Assert.DoesNotContain(".0000", b.Html); // nor MonthReport's figures
         }
     }
 }
