@@ -22,11 +22,17 @@ namespace MicroERP.Tests
             Assert.Contains("href=\"Login.aspx\">返回登录页面</a>", b.Html);
         }
 
-        [Fact]
-        public void Main_without_session_reaches_ErrorInfo()
+        [Theory]
+        [InlineData("Main")]
+        [InlineData("YSHZ")]
+        [InlineData("YFHZ")]
+        [InlineData("AccountHZ")]
+        [InlineData("DepotHZ")]
+        [InlineData("Trans")]
+        public void Page_without_session_reaches_ErrorInfo(string page)
         {
             var b = new Browser();
-            b.Get("/m/Main.aspx");
+            b.Get("/m/" + page + ".aspx");
             Assert.Equal("未登录或登录已超时!", b.Text("lblInfo"));
         }
 

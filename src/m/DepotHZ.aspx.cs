@@ -17,6 +17,11 @@ namespace MicroERP.m
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["Operator"] == null)
+            {
+                Response.Redirect("ErrorInfo.aspx?from=nologin");
+            }
+
             DataTable dt = dal.Depot.DepotHZM();
             foreach (DataRow dr in dt.Rows)
             {

@@ -18,6 +18,11 @@ namespace MicroERP.m
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["Operator"] == null)
+            {
+                Response.Redirect("ErrorInfo.aspx?from=nologin");
+            }
+
             DataTable dt = MicroERP.dal.News.GetTopTrans(int.Parse(((Hashtable)Session["Operator"])["ID"].ToString()));
             foreach (DataRow dr in dt.Rows)
             {
