@@ -84,6 +84,9 @@ namespace MicroERP.Tests
             b.Get("CheckBXList.aspx");
             Assert.Equal("李四", b.Text("lblUserName"));
             Assert.Equal(10, b.Rows("gv").Count);
+            // The group has no access row at all for purchase requests.
+            b.Get("CheckCGList.aspx");
+            Assert.Contains("alert('当前用户无采购申请单查看权限');window.location='Main.aspx';", b.Html);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace MicroERP.dal
 			parameters[1].Value = groupID;
 
 			object obj=MicroERP.Common.SQLHelper.ExecuteScalar(System.Data.CommandType.Text,strSql,parameters);
-			if(obj.ToString()=="1")
+			if(obj!=null && obj.ToString()=="1")
 				return true;
 			return false;
 		}
