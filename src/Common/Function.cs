@@ -3,13 +3,14 @@ using System.Text;
 using System.IO;
 using System.Security.Cryptography;
 using System.Web;
+using System.Configuration;
 
 namespace MicroERP.Common
 {
 	public class Function
 	{
-		private const string KEY_64 = "CHANGEME";	//秘钥
-		private const string IV_64 = "3df3c26d";	//向量
+		private static readonly string KEY_64 = ConfigurationManager.AppSettings["KEY_64"];	//秘钥，在 Web.config 中设置
+		private static readonly string IV_64 = ConfigurationManager.AppSettings["IV_64"];	//向量
 
 		private static readonly RandomNumberGenerator rng = RandomNumberGenerator.Create();
 
@@ -79,6 +80,8 @@ namespace MicroERP.Common
 			str = str.Replace("&lt;","<");		//小于替换
 			str = str.Replace("&nbsp;"," ");		//空格替换
 			str = str.Replace("&quot;","\"");	//双引号替换
+			str = str.Replace("''","'");			//单引号替换
+			str = str.Replace("&amp;","&");		//&amp;替换
 			return str;
 		}
 

@@ -117,6 +117,8 @@ namespace MicroERP.Common
                 // must pass (page - 1) * pageSize; for example, page 2 with a page size of 15
                 // gives 15. A page past the end gives an empty table, not an error.
                 cmd.Fill(ds, currentPageIndex, pageSize, tableName);
+                if (cmd.SelectCommand.Parameters.Count != 0)
+                    cmd.SelectCommand.Parameters.Clear();
                 return ds;
             }
             catch (Exception e)
@@ -185,6 +187,8 @@ namespace MicroERP.Common
                 conn.Close();
                 DataSet ds = new DataSet();
                 cmd.Fill(ds, tableName);
+                if (cmd.SelectCommand.Parameters.Count != 0)
+                    cmd.SelectCommand.Parameters.Clear();
                 return ds;
             }
             catch (Exception e)
