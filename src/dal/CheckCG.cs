@@ -42,8 +42,7 @@ namespace MicroERP.dal
                     new SqlParameter("@EndDate",SqlDbType.SmallDateTime)};
             parameters[0].Value = begDate;
             parameters[1].Value = endDate;
-            int count = (int)SQLHelper.ExecuteScalar(CommandType.Text, strSql.ToString(), parameters);
-            return count;
+            return (int)SQLHelper.ExecuteScalar(CommandType.Text, strSql.ToString(), parameters);
         }
 
         public static DataRow GetBillInfo(int billID)
@@ -88,8 +87,7 @@ namespace MicroERP.dal
                     new SqlParameter("@ID",SqlDbType.Int,4)};
             parameters[0].Value = checker;
             parameters[1].Value = billID;
-            int count = SQLHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(), parameters);
-            return count;
+            return SQLHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(), parameters);
         }
         /// <summary>
         /// Grants every line its full requested quantity (PFQuantity = SQQuantity). This runs on
@@ -104,8 +102,7 @@ namespace MicroERP.dal
             SqlParameter[] parameters = {
                     new SqlParameter("@ID",SqlDbType.Int,4)};
             parameters[0].Value = billID;
-            int count = SQLHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(), parameters);
-            return count;
+            return SQLHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(), parameters);
         }
     }
 }

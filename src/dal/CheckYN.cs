@@ -44,8 +44,7 @@ namespace MicroERP.dal
                     new SqlParameter("@EndDate",SqlDbType.SmallDateTime)};
             parameters[0].Value = begDate;
             parameters[1].Value = endDate;
-            int count = (int)SQLHelper.ExecuteScalar(CommandType.Text, strSql.ToString(), parameters);
-            return count;
+            return (int)SQLHelper.ExecuteScalar(CommandType.Text, strSql.ToString(), parameters);
         }
 
         public static DataRow GetBillInfo(int billID)
@@ -92,8 +91,7 @@ namespace MicroERP.dal
                     new SqlParameter("@ID",SqlDbType.Int,4)};
             parameters[0].Value = checker;
             parameters[1].Value = billID;
-            int count = SQLHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(), parameters);
-            return count;
+            return SQLHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(), parameters);
         }
     }
 }

@@ -138,8 +138,7 @@ namespace MicroERP.dal
 
             // COUNT always returns one int row, so the direct cast holds even when nothing
             // matches.
-            int resultTemp = (int)SQLHelper.ExecuteScalar(CommandType.Text, strSql.ToString(), parameters);
-            return resultTemp;
+            return (int)SQLHelper.ExecuteScalar(CommandType.Text, strSql.ToString(), parameters);
         }
 	}
 }

@@ -81,8 +81,7 @@ namespace MicroERP.dal
 
 
             // Returns the rows affected, 1 on a successful insert.
-            int resultTemp = SQLHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(), parameters);
-            return resultTemp;
+            return SQLHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(), parameters);
         }
         #endregion
 
@@ -176,8 +175,7 @@ namespace MicroERP.dal
             parameters[1].Value = transID;
 
 
-            int resultTemp = SQLHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(), parameters);
-            return resultTemp;
+            return SQLHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(), parameters);
         }
 
         /// <summary>
@@ -205,8 +203,7 @@ namespace MicroERP.dal
             parameters[4].Value = System.DateTime.Now.ToShortDateString();
 
 
-            int resultTemp = SQLHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(), parameters);
-            return resultTemp;
+            return SQLHelper.ExecuteNonQuery(CommandType.Text, strSql.ToString(), parameters);
         }
         #endregion
     }

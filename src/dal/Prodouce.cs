@@ -60,8 +60,7 @@ namespace MicroERP.dal
 
             // The count query repeats the joins and filter of GetDD so the page count fits the
             // list.
-            int resultTemp = (int)SQLHelper.ExecuteScalar(CommandType.Text, strSql.ToString(), parameters);
-            return resultTemp;
+            return (int)SQLHelper.ExecuteScalar(CommandType.Text, strSql.ToString(), parameters);
         }
 
 		/// <summary>
@@ -113,8 +112,7 @@ namespace MicroERP.dal
 
             // Must keep the same joins and filter as GetJH for the pager to stay in step with the
             // list.
-            int resultTemp = (int)SQLHelper.ExecuteScalar(CommandType.Text, strSql.ToString(), parameters);
-            return resultTemp;
+            return (int)SQLHelper.ExecuteScalar(CommandType.Text, strSql.ToString(), parameters);
         }
 	}
 }

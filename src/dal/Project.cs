@@ -40,8 +40,7 @@ namespace MicroERP.dal
 			parameters[0].Value = begDate;
 			parameters[1].Value = endDate;
 
-			int n=(int)MicroERP.Common.SQLHelper.ExecuteScalar(System.Data.CommandType.Text,strSql.ToString(),parameters);
-			return n;
+			return (int)MicroERP.Common.SQLHelper.ExecuteScalar(System.Data.CommandType.Text,strSql.ToString(),parameters);
 		}
 
 	}

@@ -37,8 +37,7 @@ namespace MicroERP.dal
 			parameters[0].Value = lAccount;
 			parameters[1].Value = lPassword;
 
-			System.Data.DataTable dt=MicroERP.Common.SQLHelper.ExecuteDataSetForAll(System.Data.CommandType.Text,strSql.ToString(),"user",parameters).Tables[0];
-			return dt;
+			return MicroERP.Common.SQLHelper.ExecuteDataSetForAll(System.Data.CommandType.Text,strSql.ToString(),"user",parameters).Tables[0];
 		}
 
 
@@ -53,8 +52,7 @@ namespace MicroERP.dal
 			parameters[0].Value = newPassword;
 			parameters[1].Value = optID;
 
-			int n=MicroERP.Common.SQLHelper.ExecuteNonQuery(System.Data.CommandType.Text,strSql.ToString(),parameters);
-			return n;
+			return MicroERP.Common.SQLHelper.ExecuteNonQuery(System.Data.CommandType.Text,strSql.ToString(),parameters);
 		}
 
 	}

@@ -56,8 +56,7 @@ namespace MicroERP.dal
 			parameters[0].Value = begDate;
 			parameters[1].Value = endDate;
 
-			int n=(int)MicroERP.Common.SQLHelper.ExecuteScalar(System.Data.CommandType.Text,strSql.ToString(),parameters);
-			return n;
+			return (int)MicroERP.Common.SQLHelper.ExecuteScalar(System.Data.CommandType.Text,strSql.ToString(),parameters);
 		}
 
 
@@ -107,8 +106,7 @@ namespace MicroERP.dal
 			parameters[0].Value = begDate;
 			parameters[1].Value = endDate;
 
-			int n=(int)MicroERP.Common.SQLHelper.ExecuteScalar(System.Data.CommandType.Text,strSql.ToString(),parameters);
-			return n;
+			return (int)MicroERP.Common.SQLHelper.ExecuteScalar(System.Data.CommandType.Text,strSql.ToString(),parameters);
 		}
 
 		public static System.Data.DataTable GetWaters(string begDate, string endDate, int pageSize, int currentPageIndex)
@@ -157,8 +155,7 @@ namespace MicroERP.dal
 			parameters[0].Value = begDate;
 			parameters[1].Value = endDate;
 
-			int n=(int)MicroERP.Common.SQLHelper.ExecuteScalar(System.Data.CommandType.Text,strSql.ToString(),parameters);
-			return n;
+			return (int)MicroERP.Common.SQLHelper.ExecuteScalar(System.Data.CommandType.Text,strSql.ToString(),parameters);
 		}
 
 	}
