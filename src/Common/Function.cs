@@ -96,7 +96,6 @@ namespace MicroERP.Common
 			byte[] byIV = System.Text.Encoding.ASCII.GetBytes(IV_64);
 
 			DESCryptoServiceProvider cryptoProvider=new DESCryptoServiceProvider();
-			int i = cryptoProvider.KeySize;
 			MemoryStream ms = new MemoryStream();
 			CryptoStream cst = new CryptoStream(ms,cryptoProvider.CreateEncryptor(byKey,byIV), CryptoStreamMode.Write);
  
@@ -145,8 +144,7 @@ namespace MicroERP.Common
 		public static int getRandom(int minValue,int maxValue)
 		{
 			Random Ran=new Random((int)System.DateTime.Now.Ticks);
-			int ranNum=Ran.Next(minValue,maxValue);
-			return ranNum;
+			return Ran.Next(minValue,maxValue);
 		}
 
 		/// <summary>

@@ -55,8 +55,7 @@ namespace MicroERP.Common
                 cmd.Connection = conn;
                 cmd.CommandType = cmdType;
                 cmd.CommandText = cmdText;
-                int val = cmd.ExecuteNonQuery();
-                return val;
+                return cmd.ExecuteNonQuery();
             }
             catch (Exception exp)
             {
@@ -306,8 +305,7 @@ namespace MicroERP.Common
                 cmd.CommandType = cmdType;
                 cmd.CommandText = cmdText;
                 // This overload adds no parameters, so there is nothing to clear afterwards.
-                object objReval = cmd.ExecuteScalar();
-                return objReval;
+                return cmd.ExecuteScalar();
             }
             catch (Exception exp)
             {

@@ -32,8 +32,7 @@ namespace MicroERP.Common
                 cmd.Connection = conn;
                 cmd.CommandType = cmdType;
                 cmd.CommandText = cmdText;
-                int val = cmd.ExecuteNonQuery();
-                return val;
+                return cmd.ExecuteNonQuery();
             }
             catch (Exception e)
             {
@@ -286,8 +285,7 @@ namespace MicroERP.Common
                 cmd.Connection = conn;
                 cmd.CommandType = cmdType;
                 cmd.CommandText = cmdText;
-                object objReval = cmd.ExecuteScalar();
-                return objReval;
+                return cmd.ExecuteScalar();
             }
             catch (Exception e)
             {
