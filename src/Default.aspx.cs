@@ -10,8 +10,7 @@ namespace MicroERP
 	
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
-			System.DateTime cy=System.DateTime.Now;
-			if(cy.Year>2015)
+			if(System.DateTime.Now.Year>2015)
 				lblCopyright.Text="2015-"+System.DateTime.Now.Year;
 			else
 				lblCopyright.Text="2015";

@@ -31,17 +31,15 @@ namespace MicroERP
 			Session["Operator"]=null;
 		}
 
-		private string Code = string.Empty;
 		protected void btnLogin_Click(object sender, System.EventArgs e)
 		{
-			Code=(string)Session["CheckCode"];
+			string code=(string)Session["CheckCode"];
 			Session["CheckCode"]=null;			//每个验证码只用一次
 
-			if(Code==tbCode.Text.ToUpper())
+			if(code==tbCode.Text.ToUpper())
 			{
 				
-				System.Data.DataTable dtUser=new System.Data.DataTable();
-				dtUser=MicroERP.dal.User.CheckLogin(MicroERP.Common.Function.StringToHTML(tbLoginName.Text),MicroERP.Common.Function.StringToHTML(tbPassword.Text));
+				System.Data.DataTable dtUser=MicroERP.dal.User.CheckLogin(MicroERP.Common.Function.StringToHTML(tbLoginName.Text),MicroERP.Common.Function.StringToHTML(tbPassword.Text));
 				if(dtUser.Rows.Count==0)
 				{
 					Response.Write("<script>alert('用户名不存在或密码错误！');</script>");	

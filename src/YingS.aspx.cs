@@ -82,14 +82,12 @@ namespace MicroERP
 
         private void BindData()
         {
-            int intCount = dal.YingS.GetYingShouCount(this.tbBegDate.Text, this.tbEndDate.Text);
             // RecordCount must be set before StartRecordIndex is read, because the pager computes
             // its page position from the total.
-            this.pager.RecordCount = intCount;
+            this.pager.RecordCount = dal.YingS.GetYingShouCount(this.tbBegDate.Text, this.tbEndDate.Text);
 
-            DataTable ds = dal.YingS.GetYingShou(this.tbBegDate.Text, this.tbEndDate.Text,
+            this.gv.DataSource = dal.YingS.GetYingShou(this.tbBegDate.Text, this.tbEndDate.Text,
                 this.pager.PageSize, this.pager.StartRecordIndex - 1);
-            this.gv.DataSource = ds;
             this.gv.DataBind();
         }
 

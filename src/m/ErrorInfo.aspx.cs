@@ -16,9 +16,7 @@ namespace MicroERP.m
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            string temp = "";
-            temp = Request.QueryString["from"];
-            switch (temp)
+            switch (Request.QueryString["from"])
             {
                 case "login":
                     lblInfo.Text = "用户名或密码错误!";

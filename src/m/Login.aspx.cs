@@ -27,8 +27,7 @@ namespace MicroERP.m
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            DataTable dt = new DataTable();
-            dt = dal.User.CheckLogin(Function.StringToHTML(tbLoginName.Text), Function.StringToHTML(tbPassword.Text));
+            DataTable dt = dal.User.CheckLogin(Function.StringToHTML(tbLoginName.Text), Function.StringToHTML(tbPassword.Text));
             if (dt.Rows.Count == 0)         //用户登录失败
             {
                 Response.Redirect("ErrorInfo.aspx?from=login");
