@@ -196,7 +196,7 @@ namespace MicroERP.dal
 					new SqlParameter("@CreateDate",SqlDbType.SmallDateTime)};
 
             parameters[0].Value = userID;
-            parameters[1].Value = title; ;
+            parameters[1].Value = title;
             parameters[2].Value = optDate;
             parameters[3].Value = transContent;
             // CreateDate holds the date only, as for news.
